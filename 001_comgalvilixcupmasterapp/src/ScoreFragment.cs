@@ -1,0 +1,40 @@
+using Android.Support.V4.App;
+using Android.Views;
+using Android.Widget;
+using Android.OS;
+using CupMaster.Entities;
+using Newtonsoft.Json;
+using Android.Content;
+
+namespace com.galvilix.cupmasterapp
+{
+	/// <summary>
+	/// One class serves both ranking tabs; the flag chooses the list passed to
+	/// RankedGeneralAdapter.
+	/// </summary>
+	public class ScoreFragment:ListFragment
+	{
+		private bool scoreFriend;		
+		public ScoreFragment (bool scoreFriend)
+		{
+			this.scoreFriend = scoreFriend;
+		}
+
+		public override void OnActivityCreated (Bundle savedInstanceState)
+		{
+			base.OnActivityCreated (savedInstanceState);
+			ListAdapter = new RankedGeneralAdapter (Activity, scoreFriend);
+		}
+
+		/// <summary>
+		/// The chosen score goes to ScoreProfilerActivity as JSON under the "score" key.
+		/// </summary>
+		public override void OnListItemClick (ListView l, View v, int position, long id)
+		{
+			var item = ((RankedGeneralAdapter)ListAdapter)[position];
+			var intent = new Intent (Activity, typeof(ScoreProfilerActivity));
+			intent.PutExtra ("score", JsonConvert.SerializeObject (item));
+			Activity.StartActivity (intent);
+		}
+	}
+}
