@@ -7,7 +7,7 @@ using Microsoft.WindowsAzure.MobileServices;
 using CupMaster.Entities.Contracts;
 using CupMaster.Entities;
 using Newtonsoft.Json;
-using CupMaster.Contracts;
+using Activity = Android.App.Activity;
 using CupMaster.Shared;
 using CupMaster.Commons.Services;
 using CupMaster.XamarinApps;
@@ -18,6 +18,7 @@ using Android.Views;
 using System.Net;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
+using Autofac;
 
 namespace com.galvilix.cupmasterapp
 {
@@ -130,9 +131,9 @@ namespace com.galvilix.cupmasterapp
 		protected async override void OnActivityResult (int requestCode, Result resultCode, Intent data)
 		{
 			if (requestCode == 0 && resultCode == Result.Ok) {
-				// The reload refreshes data.Challengeds, but the grid adapter is not told that its
-				// data changed.
+				// The reload replaces data.Challengeds, so the grid gets a new adapter over that list.
 				await this.data.LoadData ();
+				FindViewById<GridView> (Resource.Id.friendsChallengedGridview).Adapter = new FriendChallengedAdapter (this);
 			}
 			base.OnActivityResult (requestCode, resultCode, data);
 		}

@@ -3,6 +3,7 @@ using CupMaster.XamarinApps;
 using Autofac;
 using CupMaster.Commons.Extensions;
 using CupMaster.Commons.Services;
+using CupMaster.Shared;
 
 namespace com.galvilix.cupmasterapp
 {

@@ -5,7 +5,6 @@ using Android.Content;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Android.Support.V4.Widget;
 using Android.Support.V4.App;
 using Android.Support.V4.View;
 using CupMaster.Entities;
@@ -14,6 +13,7 @@ using CupMaster.XamarinApps;
 using CupMaster.Commons.Services;
 using CupMaster.Entities.Contracts;
 using CupMaster.Shared;
+using Autofac;
 
 namespace com.galvilix.cupmasterapp
 {

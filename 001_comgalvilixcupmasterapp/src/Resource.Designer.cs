@@ -150,6 +150,54 @@ namespace com.galvilix.cupmasterapp {
             // aapt resource value: 0x7f070007
             public const int viewPager = 2131165191;
             
+            // aapt resource value: 0x7f070021
+            public const int matchTeamHomeIcon = 2131165217;
+            
+            // aapt resource value: 0x7f070022
+            public const int matchTeamAwayIcon = 2131165218;
+            
+            // aapt resource value: 0x7f070023
+            public const int matchTeamHomeName = 2131165219;
+            
+            // aapt resource value: 0x7f070024
+            public const int matchTeamAwayName = 2131165220;
+            
+            // aapt resource value: 0x7f070025
+            public const int matchTeamHomeScore = 2131165221;
+            
+            // aapt resource value: 0x7f070026
+            public const int matchTeamAwayScore = 2131165222;
+            
+            // aapt resource value: 0x7f070027
+            public const int matchDate = 2131165223;
+            
+            // aapt resource value: 0x7f070028
+            public const int btnSaveBet = 2131165224;
+            
+            // aapt resource value: 0x7f070029
+            public const int edtHome = 2131165225;
+            
+            // aapt resource value: 0x7f07002a
+            public const int edtAway = 2131165226;
+            
+            // aapt resource value: 0x7f07002b
+            public const int lblScoreHome = 2131165227;
+            
+            // aapt resource value: 0x7f07002c
+            public const int lblScoreAway = 2131165228;
+            
+            // aapt resource value: 0x7f07002d
+            public const int friendsChallengedGridview = 2131165229;
+            
+            // aapt resource value: 0x7f07002e
+            public const int lblNotChallengedYet = 2131165230;
+            
+            // aapt resource value: 0x7f07002f
+            public const int menu_save = 2131165231;
+            
+            // aapt resource value: 0x7f070030
+            public const int webView1 = 2131165232;
+            
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();  
             }
@@ -187,6 +235,15 @@ namespace com.galvilix.cupmasterapp {
             // aapt resource value: 0x7f030008
             public const int ScoreProfile = 2130903048;
             
+            // aapt resource value: 0x7f030009
+            public const int betcard = 2130903049;
+            
+            // aapt resource value: 0x7f03000a
+            public const int match = 2130903050;
+            
+            // aapt resource value: 0x7f03000b
+            public const int facebookRequest = 2130903051;
+            
             static Layout() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();  
             }
@@ -199,6 +256,9 @@ namespace com.galvilix.cupmasterapp {
             
             // aapt resource value: 0x7f060000
             public const int betuser_actions = 2131099648;
+            
+            // aapt resource value: 0x7f060001
+            public const int actionBazBigc = 2131099649;
             
             static Menu() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();  
@@ -293,6 +353,27 @@ namespace com.galvilix.cupmasterapp {
             
             // aapt resource value: 0x7f040014
             public const int yesterday = 2130968596;
+            
+            // aapt resource value: 0x7f04001c
+            public const int WhoHasAlreadyChallenged = 2130968604;
+            
+            // aapt resource value: 0x7f04001d
+            public const int IsTheResults = 2130968605;
+            
+            // aapt resource value: 0x7f04001e
+            public const int MessageRequestDialog = 2130968606;
+            
+            // aapt resource value: 0x7f04001f
+            public const int Postponed = 2130968607;
+            
+            // aapt resource value: 0x7f040020
+            public const int Today = 2130968608;
+            
+            // aapt resource value: 0x7f040021
+            public const int Tomorrow = 2130968609;
+            
+            // aapt resource value: 0x7f040022
+            public const int Yesterday = 2130968610;
             
             static String() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();  

@@ -3,6 +3,8 @@ using Android.OS;
 using Newtonsoft.Json;
 using CupMaster.Entities;
 using CupMaster.Shared;
+using CupMaster.XamarinApps;
+using Activity = Android.App.Activity;
 
 namespace com.galvilix.cupmasterapp
 {
