@@ -154,17 +154,22 @@ namespace Android.OS
         }
 
         /// <summary>
-        /// Makes this thread the main one and runs its work until none is queued and no async
+        /// Makes this thread the main one while it runs its work until none is queued and no async
         /// handler is unfinished, then waits graceMs for work that a background task posts back;
         /// timeoutMs bounds the wait for unfinished handlers.
         /// </summary>
         public void RunUntilIdle(int graceMs = 300, int timeoutMs = 20000)
         {
+            var previous = Current;
             SetSynchronizationContext (this);
-            var end = DateTime.Now.AddMilliseconds (timeoutMs);
-            Action work;
-            while (queue.TryTake (out work, pending > 0 ? (int)Math.Max (0, (end - DateTime.Now).TotalMilliseconds) : graceMs))
-                work ();
+            try {
+                var end = DateTime.Now.AddMilliseconds (timeoutMs);
+                Action work;
+                while (queue.TryTake (out work, pending > 0 ? (int)Math.Max (0, (end - DateTime.Now).TotalMilliseconds) : graceMs))
+                    work ();
+            } finally {
+                SetSynchronizationContext (previous);
+            }
         }
     }
 }

@@ -64,38 +64,44 @@ namespace CupMaster.Device
         {
             var words = line.Split (' ', 3);
             var arg = words.Length > 1 ? words [1] : null;
+            Action command;
             switch (words [0]) {
             case "tab":
-                Find<ViewPager> (Top.ContentView).CurrentItem = int.Parse (arg);
+                command = () => Find<ViewPager> (Top.ContentView).CurrentItem = int.Parse (arg);
                 break;
             case "tap":
                 var pager = Find<ViewPager> (Top.ContentView);
-                (pager != null ? ((ListFragment)pager.Page).ListView : Find<AbsListView> (Top.ContentView)).PerformItemClick (int.Parse (arg));
+                var list = pager != null ? ((ListFragment)pager.Page).ListView : Find<AbsListView> (Top.ContentView);
+                command = () => list.PerformItemClick (int.Parse (arg));
                 break;
             case "type":
-                Top.FindViewById<EditText> (Resources.IdOf ("Id", arg)).Text = words.Length > 2 ? words [2] : "";
+                command = () => Top.FindViewById<EditText> (Resources.IdOf ("Id", arg)).Text = words.Length > 2 ? words [2] : "";
                 break;
             case "click":
-                Top.FindViewById<Button> (Resources.IdOf ("Id", arg)).PerformClick ();
+                command = () => Top.FindViewById<Button> (Resources.IdOf ("Id", arg)).PerformClick ();
                 break;
             case "menu":
                 var menu = Top.Menu;
-                Top.OnOptionsItemSelected (Enumerable.Range (0, menu.Size ()).Select (menu.GetItem).First (i => i.ItemId == Resources.IdOf ("Id", arg)));
+                var item = Enumerable.Range (0, menu.Size ()).Select (menu.GetItem).First (i => i.ItemId == Resources.IdOf ("Id", arg));
+                command = () => Top.OnOptionsItemSelected (item);
                 break;
             case "ok":
-                AlertDialog.Shown.ClickPositive ();
+                command = AlertDialog.Shown.ClickPositive;
                 break;
             case "open":
-                Find<WebView> (Top.ContentView).Open (arg);
+                command = () => Find<WebView> (Top.ContentView).Open (arg);
                 break;
             case "back":
-                Top.OnBackPressed ();
+                command = Top.OnBackPressed;
                 break;
             case "screen":
+                command = () => { };
                 break;
             default:
                 return "? " + line;
             }
+            // Run as the main thread's work, as a touch is.
+            Looper.MainLooper.Post (_ => command (), null);
             Looper.MainLooper.RunUntilIdle ();
             return Screen ();
         }
