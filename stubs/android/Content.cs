@@ -5,7 +5,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using Android.Content.Res;
 
@@ -131,6 +133,7 @@ namespace Android.OS
         public static readonly Looper MainLooper = new Looper ();
 
         private readonly BlockingCollection<Action> queue = new BlockingCollection<Action> ();
+        private readonly Workers workers = new Workers ();
         private int pending;
 
         public override void Post(SendOrPostCallback d, object state)
@@ -154,9 +157,35 @@ namespace Android.OS
         }
 
         /// <summary>
+        /// Runs on the thread pool the tasks that main-thread work starts (it runs as a task of this
+        /// scheduler), counting them as unfinished work.
+        /// </summary>
+        private sealed class Workers : TaskScheduler
+        {
+            protected override void QueueTask(Task task)
+            {
+                MainLooper.OperationStarted ();
+                ThreadPool.UnsafeQueueUserWorkItem (_ => {
+                    TryExecuteTask (task);
+                    MainLooper.OperationCompleted ();
+                }, null);
+            }
+
+            protected override bool TryExecuteTaskInline(Task task, bool taskWasPreviouslyQueued)
+            {
+                return TryExecuteTask (task);
+            }
+
+            protected override IEnumerable<Task> GetScheduledTasks()
+            {
+                return Enumerable.Empty<Task> ();
+            }
+        }
+
+        /// <summary>
         /// Makes this thread the main one while it runs its work until none is queued and no async
-        /// handler is unfinished, then waits graceMs for work that a background task posts back;
-        /// timeoutMs bounds the wait for unfinished handlers.
+        /// handler or started task is unfinished, then waits graceMs for work that other background
+        /// work posts back; timeoutMs bounds the wait for unfinished work.
         /// </summary>
         public void RunUntilIdle(int graceMs = 300, int timeoutMs = 20000)
         {
@@ -165,8 +194,12 @@ namespace Android.OS
             try {
                 var end = DateTime.Now.AddMilliseconds (timeoutMs);
                 Action work;
-                while (queue.TryTake (out work, pending > 0 ? (int)Math.Max (0, (end - DateTime.Now).TotalMilliseconds) : graceMs))
-                    work ();
+                while (queue.TryTake (out work, pending > 0 ? (int)Math.Max (0, (end - DateTime.Now).TotalMilliseconds) : graceMs)) {
+                    var task = new Task (work);
+                    task.RunSynchronously (workers);
+                    if (task.IsFaulted)
+                        ExceptionDispatchInfo.Capture (task.Exception.InnerException).Throw ();
+                }
             } finally {
                 SetSynchronizationContext (previous);
             }
