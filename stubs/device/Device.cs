@@ -52,7 +52,7 @@ namespace CupMaster.Device
             while ((line = Console.ReadLine ()) != null && line != "quit")
                 try {
                     Console.WriteLine (device.Do (line));
-                } catch (Exception e) when (!(e is OutOfMemoryException)) {
+                } catch (Exception e) {
                     Console.WriteLine ("? " + line + ": " + e.Message);
                 }
         }
