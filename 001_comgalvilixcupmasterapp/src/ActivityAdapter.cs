@@ -56,7 +56,7 @@ namespace com.galvilix.cupmasterapp
 				descriptionText.AppendFormat ("<b>{0}</b> ", context.GetString (Resource.String.challenged));
 			
 			// Every activity must carry a Fixture with both teams, or this line throws.
-			descriptionText.AppendFormat ("{0} vs {1}", activity.Fixture.TeamAway.Name, activity.Fixture.TeamHome.Name);								
+			descriptionText.AppendFormat ("{0} vs {1}", activity.Fixture.TeamHome.Name, activity.Fixture.TeamAway.Name);								
 			// Html.FromHtml turns the b tags into bold text; team names go in unescaped.
 			view.FindViewById<TextView> (Resource.Id.activityDescription).TextFormatted = Html.FromHtml (descriptionText.ToString ());
 			view.FindViewById<ImageView> (Resource.Id.activityPicture).SetImageFromUrlAsync (activities [position].Picture);						

@@ -42,7 +42,7 @@ namespace com.galvilix.cupmasterapp
 			MobileServiceUser user = await LoginHelper.Login (this);
 			if (user == null) {
 				Finish ();
-				Environment.Exit (0);
+				System.Environment.Exit (0);
 			}
 
 			FindViewById<ImageView>(Resource.Id.matchTeamHomeIcon).SetImageFromUrlAsync(fixture.TeamHome.IconUrl);
@@ -339,6 +339,9 @@ namespace com.galvilix.cupmasterapp
 					// Parsing blocks on a network save, so it runs off the UI thread.
 					var task = new System.Threading.Tasks.Task(()=>dialog.ParseFacebookResponse());
 					task.Start ();
+					// A reply without a request (a cancelled dialog) or a failed save closes the
+					// dialog without a result, so the bet screen is not reloaded.
+					task.ContinueWith (t => dialog.RunOnUiThread (dialog.Finish), TaskContinuationOptions.OnlyOnFaulted);
 					return true;
 				}
 				return false;

@@ -18,14 +18,22 @@ namespace com.galvilix.cupmasterapp
 	{
 		private ETypeMatch typeMatch;
 
+		// The framework re-creates the fragment through the empty constructor, so the status
+		// travels in Arguments.
+		public MatchListFragment ()
+		{
+		}
+
 		public MatchListFragment (ETypeMatch typeMatch)
 		{
-			this.typeMatch = typeMatch;
+			Arguments = new Bundle ();
+			Arguments.PutInt ("typeMatch", (int)typeMatch);
 		}
 
 		public override void OnActivityCreated (Bundle savedInstanceState)
 		{
 			base.OnActivityCreated (savedInstanceState);			
+			typeMatch = (ETypeMatch)Arguments.GetInt ("typeMatch");
 			ListAdapter = new MatchesAdapter (Activity, typeMatch);						
 		}
 

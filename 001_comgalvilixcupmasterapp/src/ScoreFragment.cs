@@ -15,14 +15,22 @@ namespace com.galvilix.cupmasterapp
 	public class ScoreFragment:ListFragment
 	{
 		private bool scoreFriend;		
+		// The framework re-creates the fragment through the empty constructor, so the flag
+		// travels in Arguments.
+		public ScoreFragment ()
+		{
+		}
+
 		public ScoreFragment (bool scoreFriend)
 		{
-			this.scoreFriend = scoreFriend;
+			Arguments = new Bundle ();
+			Arguments.PutBoolean ("scoreFriend", scoreFriend);
 		}
 
 		public override void OnActivityCreated (Bundle savedInstanceState)
 		{
 			base.OnActivityCreated (savedInstanceState);
+			scoreFriend = Arguments.GetBoolean ("scoreFriend");
 			ListAdapter = new RankedGeneralAdapter (Activity, scoreFriend);
 		}
 

@@ -141,15 +141,40 @@ namespace Android.App
                 var top = Stack.LastOrDefault ();
                 if (top != null && top.GetType ().GetCustomAttribute<ActivityAttribute> ().NoHistory)
                     Stack.Remove (top);
-                var activity = (Activity)Activator.CreateInstance (intent.Component);
-                activity.Intent = intent;
-                activity.caller = caller;
-                activity.requestCode = requestCode;
-                activity.Title = activity.GetType ().GetCustomAttribute<ActivityAttribute> ().Label;
+                var activity = Create (intent, caller, requestCode);
                 Stack.Add (activity);
                 activity.OnCreate (null);
                 activity.OnCreateOptionsMenu (activity.Menu);
             }, null);
+        }
+
+        /// <summary>
+        /// As a rotation does: a new instance takes this one's place, intent and caller, gets this
+        /// one's fragments back and is sent OnCreate with a saved state.
+        /// </summary>
+        public void Recreate()
+        {
+            Looper.MainLooper.Post (_ => {
+                var activity = Create (Intent, caller, requestCode);
+                Stack [Stack.IndexOf (this)] = activity;
+                activity.Restore (this);
+                activity.OnCreate (new Bundle ());
+                activity.OnCreateOptionsMenu (activity.Menu);
+            }, null);
+        }
+
+        private static Activity Create(Intent intent, Activity caller, int requestCode)
+        {
+            var activity = (Activity)Activator.CreateInstance (intent.Component);
+            activity.Intent = intent;
+            activity.caller = caller;
+            activity.requestCode = requestCode;
+            activity.Title = activity.GetType ().GetCustomAttribute<ActivityAttribute> ().Label;
+            return activity;
+        }
+
+        internal virtual void Restore(Activity old)
+        {
         }
     }
 

@@ -110,15 +110,37 @@ namespace Android.OS
 {
     public class Bundle
     {
-        private readonly Dictionary<string, string> values = new Dictionary<string, string> ();
+        private readonly Dictionary<string, object> values = new Dictionary<string, object> ();
 
         public string GetString(string key)
         {
-            string value;
-            return values.TryGetValue (key, out value) ? value : null;
+            object value;
+            return values.TryGetValue (key, out value) ? (string)value : null;
         }
 
         public void PutString(string key, string value)
+        {
+            values [key] = value;
+        }
+
+        public int GetInt(string key)
+        {
+            object value;
+            return values.TryGetValue (key, out value) ? (int)value : 0;
+        }
+
+        public void PutInt(string key, int value)
+        {
+            values [key] = value;
+        }
+
+        public bool GetBoolean(string key)
+        {
+            object value;
+            return values.TryGetValue (key, out value) && (bool)value;
+        }
+
+        public void PutBoolean(string key, bool value)
         {
             values [key] = value;
         }

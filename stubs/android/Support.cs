@@ -1,5 +1,8 @@
 // Plain stand-in for the v4 support library's fragments and pager: the page shown gets its
-// fragment from the adapter, attached to the activity and sent OnActivityCreated.
+// fragment from the adapter (or the one the activity keeps for it), attached to the activity and
+// sent OnActivityCreated.
+using System;
+using System.Collections.Generic;
 using Android.Content;
 using Android.OS;
 using Android.Views;
@@ -11,6 +14,19 @@ namespace Android.Support.V4.App
     public class FragmentActivity : Android.App.Activity
     {
         public FragmentManager SupportFragmentManager { get { return new FragmentManager (this); } }
+
+        /// <summary>The pager's fragments by position, kept as Android's fragment manager keeps them.</summary>
+        internal readonly Dictionary<int, Fragment> Pages = new Dictionary<int, Fragment> ();
+
+        /// <summary>As Android restores fragments: each through its empty constructor, with its Arguments.</summary>
+        internal override void Restore(Android.App.Activity old)
+        {
+            foreach (var page in ((FragmentActivity)old).Pages) {
+                var fragment = (Fragment)Activator.CreateInstance (page.Value.GetType ());
+                fragment.Arguments = page.Value.Arguments;
+                Pages [page.Key] = fragment;
+            }
+        }
     }
 
     public class FragmentManager
@@ -26,6 +42,7 @@ namespace Android.Support.V4.App
     public class Fragment
     {
         public FragmentActivity Activity { get; internal set; }
+        public Bundle Arguments { get; set; }
 
         public virtual void OnActivityCreated(Bundle savedInstanceState)
         {
@@ -118,8 +135,12 @@ namespace Android.Support.V4.View
             set {
                 currentItem = value;
                 var pages = (FragmentPagerAdapter)adapter;
-                Page = pages.GetItem (value);
-                Page.Activity = pages.Manager.Activity;
+                var activity = pages.Manager.Activity;
+                Fragment page;
+                if (!activity.Pages.TryGetValue (value, out page))
+                    activity.Pages [value] = page = pages.GetItem (value);
+                Page = page;
+                Page.Activity = activity;
                 Page.OnActivityCreated (null);
             }
         }

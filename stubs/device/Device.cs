@@ -59,7 +59,7 @@ namespace CupMaster.Device
 
         public Activity Top { get { return Activity.Stack.LastOrDefault (); } }
 
-        /// <summary>One typed line: tab N, tap N, type ID TEXT, click ID, menu ID, ok, open URL, back, screen.</summary>
+        /// <summary>One typed line: tab N, tap N, type ID TEXT, click ID, menu ID, ok, open URL, back, rotate, screen.</summary>
         public string Do(string line)
         {
             var words = line.Split (' ', 3);
@@ -93,6 +93,9 @@ namespace CupMaster.Device
                 break;
             case "back":
                 command = Top.OnBackPressed;
+                break;
+            case "rotate":
+                command = Top.Recreate;
                 break;
             case "screen":
                 command = () => { };

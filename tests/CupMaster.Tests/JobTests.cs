@@ -67,6 +67,9 @@ namespace CupMaster.Tests
             screen = device.Do ("tab 2");
             Assert.Contains ("matchTeamHomeScore: 2 | matchDate: Yesterday | matchTeamAwayScore: 2 |", screen);
             Assert.Contains ("matchTeamHomeScore: 3 | matchDate: " + DateTime.Today.AddDays (-12).ToString ("dd/MM") + " 17:00 | matchTeamAwayScore: 2 |", screen);
+            // Re-created on rotation, each tab's fragment keeps its status.
+            device.Do ("rotate");
+            Assert.Contains ("matchTeamHomeName: Arsenal | matchTeamHomeScore:  | matchDate: Today 00:00", device.Do ("tab 1"));
         }
 
         [Fact]
@@ -121,6 +124,9 @@ namespace CupMaster.Tests
             var screen = device.Do ("open https://mobile-backend.example/invitation?request=R1&to%5B0%5D=1003");
             Assert.StartsWith ("== BetUserActivity", screen);
             Assert.Contains ("Facebook:1003", ChallengedIds ());
+            // A cancelled dialog redirects without a request: the dialog closes all the same.
+            device.Do ("click btnSaveBet");
+            Assert.StartsWith ("== BetUserActivity", device.Do ("open https://mobile-backend.example/invitation?error_code=4201"));
         }
 
         [Fact]
@@ -136,14 +142,18 @@ namespace CupMaster.Tests
             screen = device.Do ("tab 2");
             Assert.Contains ("1: positionTextView: 2 | scoreImageView: blank | nameTextView: Alex Player", screen);
             Assert.DoesNotContain ("2: positionTextView", screen);
+            device.Do ("rotate");
+            screen = device.Do ("tab 2");
+            Assert.Contains ("1: positionTextView: 2 | scoreImageView: blank | nameTextView: Alex Player", screen);
+            Assert.DoesNotContain ("2: positionTextView", screen);
         }
 
         [Fact]
         public void ActivityRowOpensItsMatch()
         {
             var screen = device.Do ("tab 3");
-            Assert.Contains ("activityDescription: betted Liverpool vs Chelsea", screen);
-            Assert.Contains ("activityDescription: challenged Chelsea vs Arsenal", screen);
+            Assert.Contains ("activityDescription: betted Chelsea vs Liverpool", screen);
+            Assert.Contains ("activityDescription: challenged Arsenal vs Chelsea", screen);
             screen = device.Do ("tap 0");
             Assert.StartsWith ("== BetUserActivity", screen);
             Assert.Contains ("matchTeamHomeName: Chelsea", screen);
