@@ -112,10 +112,15 @@ namespace Android.OS
     {
         private readonly Dictionary<string, object> values = new Dictionary<string, object> ();
 
-        public string GetString(string key)
+        private T Get<T>(string key)
         {
             object value;
-            return values.TryGetValue (key, out value) ? (string)value : null;
+            return values.TryGetValue (key, out value) ? (T)value : default(T);
+        }
+
+        public string GetString(string key)
+        {
+            return Get<string> (key);
         }
 
         public void PutString(string key, string value)
@@ -125,8 +130,7 @@ namespace Android.OS
 
         public int GetInt(string key)
         {
-            object value;
-            return values.TryGetValue (key, out value) ? (int)value : 0;
+            return Get<int> (key);
         }
 
         public void PutInt(string key, int value)
@@ -136,8 +140,7 @@ namespace Android.OS
 
         public bool GetBoolean(string key)
         {
-            object value;
-            return values.TryGetValue (key, out value) && (bool)value;
+            return Get<bool> (key);
         }
 
         public void PutBoolean(string key, bool value)
