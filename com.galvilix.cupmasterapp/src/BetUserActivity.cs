@@ -144,7 +144,7 @@ namespace com.galvilix.cupmasterapp
 			// check.
 			if (this.fixture != null && !this.fixture.IsFinished) {
 				MenuInflater inflater = this.MenuInflater;
-				inflater.Inflate (Resource.Menu.actionBazBigc, menu);
+				inflater.Inflate (Resource.Menu.betuser_actions, menu);
 			}
 			return base.OnCreateOptionsMenu (menu);
 		}

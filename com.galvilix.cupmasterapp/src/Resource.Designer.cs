@@ -257,9 +257,6 @@ namespace com.galvilix.cupmasterapp {
             // aapt resource value: 0x7f060000
             public const int betuser_actions = 2131099648;
             
-            // aapt resource value: 0x7f060001
-            public const int actionBazBigc = 2131099649;
-            
             static Menu() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();  
             }
