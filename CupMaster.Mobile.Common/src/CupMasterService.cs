@@ -4,6 +4,7 @@ namespace CupMaster.Mobile.Common
     using Autofac;
     using Microsoft.WindowsAzure.MobileServices;
     using CupMaster.Commons.Services;
+    using CupMaster.Commons.Constants;
     public sealed class CupMasterService
     {
         private static volatile CupMasterService instance;
@@ -20,8 +21,8 @@ namespace CupMaster.Mobile.Common
             {
                 configSvc = scope.Resolve<IConfigurationServices>();
             }
-            string url = configSvc.Get<String>("MobileServiceUrl");
-            string key = configSvc.Get<String>("MobileServiceAppKey");
+            string url = configSvc.Get<String>(MobileServiceConstants.ConfigurationUrl);
+            string key = configSvc.Get<String>(MobileServiceConstants.ConfigurationAppKey);
             mobileService = new MobileServiceClient(url, key);
         }
 
