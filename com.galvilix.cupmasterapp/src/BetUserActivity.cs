@@ -36,8 +36,7 @@ namespace com.galvilix.cupmasterapp
 			SetContentView (Resource.Layout.betcard);
 
 			var fixtureFromIntent = Intent.Extras.GetString ("fixture");
-			var fixture = JsonConvert.DeserializeObject<Fixture> (fixtureFromIntent);
-			this.fixture = fixture;
+			this.fixture = JsonConvert.DeserializeObject<Fixture> (fixtureFromIntent);
 			// If login returns null, the app exits before any view is filled.
 			MobileServiceUser user = await LoginHelper.Login (this);
 			if (user == null) {
@@ -231,8 +230,6 @@ namespace com.galvilix.cupmasterapp
 				image.SetScaleType (ImageView.ScaleType.FitStart);
 				image.SetBackgroundColor (Color.Red);
 				image.SetPadding (8, 8, 8, 8);
-			} else {
-				image = (ImageView)convertView;
 			}
 			image.SetImageFromUrlAsync (this.challenged [position].Picture);
 			return image;

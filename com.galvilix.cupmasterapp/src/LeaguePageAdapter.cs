@@ -43,14 +43,11 @@ namespace com.galvilix.cupmasterapp
 		{			
 			switch (position) {
 			case 0:
-				Fragment f1 = new MatchListFragment (ETypeMatch.NotStarted);
-				return f1;
+				return new MatchListFragment (ETypeMatch.NotStarted);
 			case 1:
-				Fragment f2 = new MatchListFragment (ETypeMatch.Active);
-				return f2;
+				return new MatchListFragment (ETypeMatch.Active);
 			case 2:
-				Fragment f3 = new MatchListFragment (ETypeMatch.Finished);
-				return f3;			
+				return new MatchListFragment (ETypeMatch.Finished);			
 			// Unlike MainPageAdapter, an out-of-range position returns null here.
 			default:
 				return null;

@@ -49,20 +49,15 @@ namespace com.galvilix.cupmasterapp
 			// the general one.
 			switch (position) {
 			case 0:
-				Fragment f1 = new LeagueFragment ();				
-				return f1;
+				return new LeagueFragment ();
 			case 1:
-				Fragment f2 = new ScoreFragment (false);
-				return f2;
+				return new ScoreFragment (false);
 			case 2:
-				Fragment f3 = new ScoreFragment (true);
-				return f3;
+				return new ScoreFragment (true);
 			case 3:
-				Fragment f4 = new ActivityFragment ();
-				return f4;
+				return new ActivityFragment ();
 			case 4:
-				Fragment f5 = new FriendFragment ();
-				return f5;
+				return new FriendFragment ();
 			// Out-of-range positions fall back to the league list.
 			default:
 				return new LeagueFragment ();
